@@ -108,11 +108,10 @@ namespace CyriFen {
                                 return LockGuard.LockChecker.DecodeBase64Text("RABdORVPPCYaVWYItfX4ABVUHcHfSM6VeRVZCDUDkQPzWCRJuBIeLGZHBjI9DF8XktJ8XGyJ") + DataFilePath + LockGuard.LockChecker.DecodeBase64Text("OwWQPKPEutWzBCmCxcOvGU7LZhF5OGDVNDOnPXKEViCuRNLYGYU9WJ==") + Password + LockGuard.LockChecker.DecodeBase64Text("OwBDOF9UyGQoCAYEYEOjEOUDNMSEVNNHiRWxLXyOZuFgOVUNdnDpHJMDkMXgFE4HocHqQMIDOPSNTKBMUrX9TH==");
                             case 2:
                             case 3:
-                                // Only an empty DataFilePath selects the server, database and
-                                // credentials form. A missing setting leaves it null, which is not
-                                // equal to "", so it takes the file-attach branch that ignores
-                                // Database, UserId and Password.
-                                if (DataFilePath == "") {
+                                // An empty or missing DataFilePath selects the server, database
+                                // and credentials form; any other takes the file-attach branch that
+                                // ignores Database, UserId and Password.
+                                if (string.IsNullOrEmpty(DataFilePath)) {
                                     return LockGuard.LockChecker.DecodeBase64Text("RAItJOIIJLTcKLXBpfV2XIWRTtGvMP7P") + Server + LockGuard.LockChecker.DecodeBase64Text("OwSEDH2LeOJ9BCeCTAGhOTTLZaAkIPJJSGZoQF5YMoG2VY==") + Database + LockGuard.LockChecker.DecodeBase64Text("OwBVAHMAZQByACAASQBEAD0A") + UserId + LockGuard.LockChecker.DecodeBase64Text("OwBQAGEAcwBzAHcAbwByAGQAPQA=") + Password;
                                 } else {
                                     return LockGuard.LockChecker.DecodeBase64Text("RAItJOIIJLTcKLXBpfV2XIWRTtGvMP7P") + Server + LockGuard.LockChecker.DecodeBase64Text("OwBBAHQAdABhAGMAaABEAGIARgBpAGwAZQBuAGEAbQBlAD0AfABEAGEAdABhAEQAaQByAGUAYwB0AG8AcgB5AHwA") + DataFilePath + LockGuard.LockChecker.DecodeBase64Text("OwBJAG4AdABlAGcAcgBhAHQAZQBkACAAUwBlAGMAdQByAGkAdAB5AD0AVAByAHUAZQA7AFUAcwBlAHIAIABJAG4AcwB0AGEAbgBjAGUAPQBUAHIAdQBlAA==");

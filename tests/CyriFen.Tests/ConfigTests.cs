@@ -60,6 +60,7 @@ namespace CyriFen.Tests {
             string fileForm = Load(serverType, "data/sales.mdf").ConnectionString;
             Assert.Contains("data/sales.mdf", fileForm);
             Assert.DoesNotContain("salesdb", fileForm);
+            Assert.Equal(serverForm, Load(serverType, null).ConnectionString);
             string fallback = Load(LockChecker.DecodeBase64Text("UwBRAEwA"), "").ConnectionString;
             Assert.Equal(fallback, Load("UNKNOWN", "").ConnectionString);
         }
